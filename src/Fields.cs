@@ -1,0 +1,30 @@
+internal partial class Module1
+{
+    internal static int jx;
+
+    internal static unsafe SystemClass* mo;
+
+    internal static bool oe;
+
+    internal static bool of;
+
+    internal static bool og;
+
+    internal static int oh;
+
+    internal static bool ok;
+
+    internal static unsafe std._Fac_node* oq;
+
+    internal static uint os;
+
+    internal static unsafe delegate*<void>* ot;
+
+    internal static unsafe delegate*<void>* ou;
+
+    internal static __enative_startup_state __native_startup_state;
+
+    internal static uint __native_dllmain_reason = uint.MaxValue;
+
+    internal static uint __native_vcclrit_reason = uint.MaxValue;
+}
