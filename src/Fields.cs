@@ -18,9 +18,9 @@ internal partial class Module1
 
     internal static uint os;
 
-    internal static unsafe delegate*<void>* ot;
+    internal static unsafe void* ot;
 
-    internal static unsafe delegate*<void>* ou;
+    internal static unsafe void* ou;
 
     internal static __enative_startup_state __native_startup_state;
 

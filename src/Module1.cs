@@ -52,10 +52,10 @@ internal partial class Module1
     internal static uint __exit_list_size_app_domain;
 
     [FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitbegin_app_domain;
+    internal static unsafe void* __onexitbegin_app_domain;
 
     [FixedAddressValueType]
-    internal static unsafe delegate*<void>* __onexitend_app_domain;
+    internal static unsafe void* __onexitend_app_domain;
 
     [FixedAddressValueType]
     internal static unsafe void* lockHandle;
@@ -2805,7 +2805,7 @@ internal partial class Module1
     /// success and -1 when func is null, the lock is missing or memory runs out.
     /// </summary>
     [SecurityCritical]
-    internal static unsafe int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, delegate*<void>** __ponexitend_e, delegate*<void>** __ponexitbegin_e) {
+    internal static unsafe int _atexit_helper(delegate*<void> func, uint* __pexit_list_size, void** __ponexitend_e, void** __ponexitbegin_e) {
         delegate*<void> result = null;
         if (func == null)
         {
@@ -2816,8 +2816,8 @@ internal partial class Module1
         {
             try
             {
-                delegate*<void>* ptr = (delegate*<void>*)DecodePointer((void*)(*(int*)__ponexitbegin_e));
-                delegate*<void>* ptr2 = (delegate*<void>*)DecodePointer((void*)(*(int*)__ponexitend_e));
+                void* ptr = (void*)DecodePointer((void*)(*(int*)__ponexitbegin_e));
+                void* ptr2 = (void*)DecodePointer((void*)(*(int*)__ponexitend_e));
                 int num = (int)((nint)ptr2 - (nint)ptr);
                 // The list is full when the used entries (bytes / 4) reach the capacity.
                 if ((uint)(*(int*)__pexit_list_size - 1) < ((uint)num >> 2))
@@ -2832,8 +2832,8 @@ internal partial class Module1
                         IntPtr newSize = new IntPtr((int)(num2 + num3));
                         IntPtr intPtr = new IntPtr(ptr);
                         IntPtr intPtr2 = Marshal.ReAllocHGlobal(intPtr, newSize);
-                        ptr2 = (delegate*<void>*)((nint)intPtr2.ToPointer() + num);
-                        ptr = (delegate*<void>*)intPtr2.ToPointer();
+                        ptr2 = (void*)((nint)intPtr2.ToPointer() + num);
+                        ptr = (void*)intPtr2.ToPointer();
                         uint num4 = (uint)(*(int*)__pexit_list_size);
                         uint num5 = ((num4 < 512) ? num4 : 512u);
                         *(int*)__pexit_list_size = (int)(num4 + num5);
@@ -2845,13 +2845,13 @@ internal partial class Module1
                         IntPtr newSize2 = new IntPtr(*(int*)__pexit_list_size * 4 + 8);
                         IntPtr intPtr3 = new IntPtr(ptr);
                         IntPtr intPtr4 = Marshal.ReAllocHGlobal(intPtr3, newSize2);
-                        ptr2 = (delegate*<void>*)((nint)intPtr4.ToPointer() - (nint)ptr + (nint)ptr2);
-                        ptr = (delegate*<void>*)intPtr4.ToPointer();
+                        ptr2 = (void*)((nint)intPtr4.ToPointer() - (nint)ptr + (nint)ptr2);
+                        ptr = (void*)intPtr4.ToPointer();
                         *(int*)__pexit_list_size = *(int*)__pexit_list_size + 4;
                     }
                 }
                 *(int*)ptr2 = (int)(void*)func;
-                ptr2 = (delegate*<void>*)((nint)ptr2 + 4);
+                ptr2 = (void*)((nint)ptr2 + 4);
                 result = func;
                 *(int*)__ponexitbegin_e = (int)EncodePointer(ptr);
                 *(int*)__ponexitend_e = (int)EncodePointer(ptr2);
@@ -2880,7 +2880,7 @@ internal partial class Module1
         {
             // 128 bytes hold 32 four-byte entries. Begin equals end, so the list starts empty.
             IntPtr intPtr = Marshal.AllocHGlobal(128);
-            ot = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            ot = (void*)EncodePointer(intPtr.ToPointer());
             ou = ot;
             os = 32u;
             result = 1;
@@ -2895,7 +2895,7 @@ internal partial class Module1
         if (InitializeLock() == flag)
         {
             IntPtr intPtr = Marshal.AllocHGlobal(128);
-            __onexitbegin_app_domain = (delegate*<void>*)EncodePointer(intPtr.ToPointer());
+            __onexitbegin_app_domain = (void*)EncodePointer(intPtr.ToPointer());
             __onexitend_app_domain = __onexitbegin_app_domain;
             __exit_list_size_app_domain = 32u;
         }

@@ -3,54 +3,6 @@ using System;
 // Placeholders until their issues fill them.
 internal partial class Module1
 {
-    internal static unsafe void zb(b.LanguageSupport* t) {
-        throw new NotImplementedException("the module runtime (issue 3)");
-    }
-
-    internal static bool yj() {
-        throw new NotImplementedException("the module runtime (issue 3)");
-    }
-
-    internal static bool yk() {
-        throw new NotImplementedException("the module runtime (issue 3)");
-    }
-
-    internal static void yn() {
-        throw new NotImplementedException("the module runtime (issue 3)");
-    }
-
-    internal static void ze() {
-        throw new NotImplementedException("the module runtime (issue 3)");
-    }
-
-    internal static void zx(object value) {
-        throw new NotImplementedException("the module runtime (issue 3)");
-    }
-
-    internal static object zy() {
-        throw new NotImplementedException("the module runtime (issue 3)");
-    }
-
-    internal static void zz() {
-        throw new NotImplementedException("the module runtime (issue 3)");
-    }
-
-    internal static unsafe int _atexit_m(delegate*<void> func) {
-        throw new NotImplementedException("the module runtime (issue 3)");
-    }
-
-    internal static unsafe int _atexit_m_appdomain(delegate*<void> func) {
-        throw new NotImplementedException("the module runtime (issue 3)");
-    }
-
-    internal static void _exit_callback() {
-        throw new NotImplementedException("the module runtime (issue 3)");
-    }
-
-    internal static void _app_exit_callback() {
-        throw new NotImplementedException("the module runtime (issue 3)");
-    }
-
     internal static unsafe std.am* sh(std.am* t, sbyte* _Ptr, uint _Count) {
         throw new NotImplementedException("the C++ library containers (issue 4)");
     }
@@ -112,10 +64,6 @@ internal partial class Module1
     }
 
     internal static unsafe std.ct* ui(std.ct* t, std.ct* _Right) {
-        throw new NotImplementedException("the C++ library containers (issue 4)");
-    }
-
-    internal static void ud() {
         throw new NotImplementedException("the C++ library containers (issue 4)");
     }
 

@@ -73,6 +73,11 @@ HIDDEN void low_free(void *p)
     pthread_mutex_unlock(&region_lock);
 }
 
+/* The stand-in's open FILE streams; none until the FILE functions open one. */
+static void flush_all_files(void)
+{
+}
+
 void *new(uint32_t size)
 {
     return low_alloc(size);
@@ -100,4 +105,10 @@ void *memmove(void *dest, const void *src, size_t count)
             d[i - 1] = s[i - 1];
     }
     return dest;
+}
+
+/* Ends the C runtime's use without ending the process: the open streams are flushed. */
+void _cexit(void)
+{
+    flush_all_files();
 }

@@ -14,9 +14,12 @@ static void *token_table[TOKENS];
 static int token_count;
 static pthread_mutex_t token_lock = PTHREAD_MUTEX_INITIALIZER;
 
+/* Null stays null, so a null function is still seen as one once encoded. */
 void *EncodePointer(void *ptr)
 {
     int i;
+    if (ptr == NULL)
+        return NULL;
     pthread_mutex_lock(&token_lock);
     for (i = 0; i < token_count && token_table[i] != ptr; i++)
         ;
