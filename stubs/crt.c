@@ -112,3 +112,12 @@ void _cexit(void)
 {
     flush_all_files();
 }
+
+void *memchr(const void *buffer, int ch, size_t count)
+{
+    const unsigned char *p = buffer;
+    for (size_t i = 0; i < count; i++)
+        if (p[i] == (unsigned char)ch)
+            return (void *)(p + i);
+    return NULL;
+}

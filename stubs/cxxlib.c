@@ -3,6 +3,8 @@
  * module calls.
  */
 #include <pthread.h>
+#include <stdio.h>
+#include <stdlib.h>
 #include "stubs.h"
 
 /* Marshalling buffers are allocated with new[], so they go back the same way. */
@@ -35,4 +37,29 @@ void LockitLock(int kind)
 void LockitUnlock(int kind)
 {
     pthread_mutex_unlock(&lockit_locks[kind % LOCKS]);
+}
+
+/* Without iterator debugging a container has no iterators to orphan or swap. */
+void OrphanAll(void *container)
+{
+    (void)container;
+}
+
+void SwapAll(void *container, void *other)
+{
+    (void)container;
+    (void)other;
+}
+
+/* An uncaught std::out_of_range or std::length_error: the message, then the end of the process. */
+void ThrowOutOfRange(const char *message)
+{
+    fprintf(stderr, "std::out_of_range: %s\n", message);
+    abort();
+}
+
+void ThrowLengthError(const char *message)
+{
+    fprintf(stderr, "std::length_error: %s\n", message);
+    abort();
 }
