@@ -464,7 +464,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void StreamBufInit(std.ap* p0);
 
-    [DllImport("stubs", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
+    [DllImport("stubs", EntryPoint = "StreamBufInitCells", SetLastError = true, CallingConvention = CallingConvention.ThisCall)]
     [MethodImpl(MethodImplOptions.Unmanaged)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe void StreamBufInit(std.ap* p0, sbyte** p1, sbyte** p2, int* p3, sbyte** p4, sbyte** p5, int* p6);

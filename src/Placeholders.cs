@@ -3,22 +3,6 @@ using System;
 // Placeholders until their issues fill them.
 internal partial class Module1
 {
-    internal static unsafe bool rt(std.ch* t) {
-        throw new NotImplementedException("the streams and facets (issue 5)");
-    }
-
-    internal static unsafe std.ao* sf(std.locale* _Loc) {
-        throw new NotImplementedException("the streams and facets (issue 5)");
-    }
-
-    internal static unsafe void vi(std.dc* t) {
-        throw new NotImplementedException("the streams and facets (issue 5)");
-    }
-
-    internal static unsafe void zp(std._Fac_node* t) {
-        throw new NotImplementedException("the streams and facets (issue 5)");
-    }
-
     internal static unsafe int wf(SystemClass* t, HWND__* hwnd, uint umsg, uint wparam, int lparam) {
         throw new NotImplementedException("the window and render chain (issue 6)");
     }
