@@ -196,6 +196,7 @@ internal partial class Module1
     [SuppressUnmanagedCodeSecurity]
     internal static extern unsafe cudaError cudaMemcpyToArray(cudaArray* p0, uint p1, uint p2, void* p3, uint p4, cudaMemcpyKind p5);
 
+    [DllImport("stubs", SetLastError = true, CallingConvention = CallingConvention.Cdecl)]
     [MethodImpl(MethodImplOptions.Unmanaged | MethodImplOptions.PreserveSig)]
     [SuppressUnmanagedCodeSecurity]
     internal static extern void kernelShutDown();

@@ -69,7 +69,7 @@ internal struct TextFileReader
 {
 }
 
-[StructLayout(LayoutKind.Sequential, Size = 64)]
+[StructLayout(LayoutKind.Sequential, Size = 4)]
 [NativeCppClass]
 internal struct CameraClass
 {
@@ -281,6 +281,48 @@ internal struct DXGI_SWAP_CHAIN_DESC
 [StructLayout(LayoutKind.Sequential, Size = 8)]
 [NativeCppClass]
 internal struct _D3D_SHADER_MACRO
+{
+}
+
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+[NativeCppClass]
+internal struct ID3D11Buffer
+{
+}
+
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+[NativeCppClass]
+internal struct ID3D11InputLayout
+{
+}
+
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+[NativeCppClass]
+internal struct ID3D11VertexShader
+{
+}
+
+[StructLayout(LayoutKind.Sequential, Size = 4)]
+[NativeCppClass]
+internal struct ID3D11PixelShader
+{
+}
+
+[StructLayout(LayoutKind.Sequential, Size = 24)]
+[NativeCppClass]
+internal struct D3D11_BUFFER_DESC
+{
+}
+
+[StructLayout(LayoutKind.Sequential, Size = 12)]
+[NativeCppClass]
+internal struct D3D11_SUBRESOURCE_DATA
+{
+}
+
+[StructLayout(LayoutKind.Sequential, Size = 12)]
+[NativeCppClass]
+internal struct D3D11_MAPPED_SUBRESOURCE
 {
 }
 

@@ -13,4 +13,13 @@ HIDDEN void low_free(void *p);
 #define LOW(p) ((uint32_t)(uintptr_t)(p))
 #define PTR(v) ((void *)(uintptr_t)(uint32_t)(v))
 
+/* Direct3D objects: a kind and a reference count, then their own state. */
+enum { KIND_DEVICE = 1, KIND_CONTEXT, KIND_SWAP_CHAIN, KIND_TEXTURE, KIND_BUFFER, KIND_RESOURCE, KIND_ARRAY };
+
+typedef struct {
+    uint32_t kind, refs;
+    uint32_t width, height;
+    uint32_t data, size; /* three bytes a pixel, RGB */
+} texture;
+
 #endif
