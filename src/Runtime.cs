@@ -29,7 +29,6 @@ internal partial class Module1
             }
             if (__native_startup_state == __enative_startup_state.__uninitialized)
             {
-                __native_startup_state = __enative_startup_state.__initializing;
                 __native_startup_state = __enative_startup_state.__initialized;
                 ok = true;
             }

@@ -43,32 +43,30 @@ int cudaGraphicsD3D11RegisterResource(uint32_t *out, texture *tex, uint32_t flag
     return 0;
 }
 
-int cudaGraphicsMapResources(int count, const uint32_t *resources, void *stream)
+/* Maps or unmaps each resource; mapping one already mapped, or unmapping one that is not, fails. */
+static int set_mapped(int count, const uint32_t *resources, uint32_t mapped)
 {
-    (void)stream;
     for (int i = 0; i < count; i++) {
         graphics_resource *r = PTR(resources[i]);
         if (check_resource(r) != 0)
             return 400;
-        if (r->mapped)
-            return 208;
-        r->mapped = 1;
+        if (r->mapped == mapped)
+            return mapped ? 208 : 211;
+        r->mapped = mapped;
     }
     return 0;
+}
+
+int cudaGraphicsMapResources(int count, const uint32_t *resources, void *stream)
+{
+    (void)stream;
+    return set_mapped(count, resources, 1);
 }
 
 int cudaGraphicsUnmapResources(int count, const uint32_t *resources, void *stream)
 {
     (void)stream;
-    for (int i = 0; i < count; i++) {
-        graphics_resource *r = PTR(resources[i]);
-        if (check_resource(r) != 0)
-            return 400;
-        if (!r->mapped)
-            return 211;
-        r->mapped = 0;
-    }
-    return 0;
+    return set_mapped(count, resources, 0);
 }
 
 int cudaGraphicsSubResourceGetMappedArray(uint32_t *out, graphics_resource *r, uint32_t index, uint32_t level)
