@@ -169,8 +169,8 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// New capacity for a vector that must hold _Needed elements: the capacity grown by half, or
-    /// what is needed when that is more. Past _Max elements the length is refused.
+    /// New capacity for a vector of _Size elements that must take _Count more: the capacity grown
+    /// by half, or what is needed when that is more. Past _Max elements the length is refused.
     /// </summary>
     internal static unsafe uint VectorGrowTo(uint _Size, uint _Capacity, uint _Count, uint _Max) {
         if (_Max - _Size < _Count)
@@ -234,7 +234,7 @@ internal partial class Module1
     }
 
     internal static unsafe std.cv* xf(std.cv* t, std.cv* _Right) {
-        return (std.cv*)ur((std.cz*)t, (std.am*)_Right, (std.am*)((nint)_Right + 28));
+        return (std.cv*)xg((std.cz*)t, (std.cz*)_Right);
     }
 
     internal static unsafe std.cv* up(std.cv* _First, std.cv* _Last, std.cv* _Dest, std.cx* _Al, std._Nonscalar_ptr_iterator_tag tag) {
@@ -293,7 +293,7 @@ internal partial class Module1
                 if (*(int*)t != 0)
                 {
                     VectorDestroyRange(t, (std.cv*)(*(int*)t), (std.cv*)(*(int*)((nint)t + 4)));
-                    PairAllocatorDeallocate((std.cx*)((nint)t + 12), (std.cv*)(*(int*)t), (uint)(size / 56));
+                    PairAllocatorDeallocate((std.cx*)((nint)t + 12), (std.cv*)(*(int*)t), (uint)((*(int*)((nint)t + 8) - *(int*)t) / 56));
                 }
                 std.cv* ptr2 = (std.cv*)@new((uint)num);
                 std.cw begin = default(std.cw);

@@ -103,7 +103,6 @@ void *memmove(void *dest, const void *src, size_t count)
     return dest;
 }
 
-
 void *memchr(const void *buffer, int ch, size_t count)
 {
     const unsigned char *p = buffer;
