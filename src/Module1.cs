@@ -2848,7 +2848,7 @@ internal partial class Module1
                         IntPtr intPtr4 = Marshal.ReAllocHGlobal(intPtr3, newSize2);
                         ptr2 = (void*)((nint)intPtr4.ToPointer() - (nint)ptr + (nint)ptr2);
                         ptr = (void*)intPtr4.ToPointer();
-                        *(int*)__pexit_list_size = *(int*)__pexit_list_size + 4;
+                        *(int*)__pexit_list_size = *(int*)__pexit_list_size + 2;
                     }
                 }
                 *(int*)ptr2 = (int)(void*)func;

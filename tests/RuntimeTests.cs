@@ -104,6 +104,20 @@ public unsafe class RuntimeTests
     }
 
     [Fact]
+    public void ExitListGrowsByTwoEntriesWhenOnlyTheSmallerBlockCanBeHad()
+    {
+        // A full list whose larger growth (capacity * 4 + 2048 bytes) overflows an int.
+        const uint capacity = 0x1FFFFE00u;
+        Assert.Equal(1, Module1._initatexit_m());
+        Module1.ou = Module1.EncodePointer((void*)((nint)Module1.DecodePointer(Module1.ot) + capacity * 4));
+        Module1.os = capacity;
+        Assert.Equal(0, Module1._atexit_m(&First));
+        Assert.Equal(capacity + 2, Module1.os);
+        Module1.ou = Module1.ot;
+        Module1._exit_callback();
+    }
+
+    [Fact]
     public void LockIsReferenceCounted()
     {
         Assert.False(Module1.TryEnterLock());
