@@ -146,11 +146,21 @@ internal partial class Module1
         }
         for (int num = 188; num >= 136; num -= 4)
         {
-            if ((num <= 156 || num >= 176) && *(int*)((nint)t + num) != 0)
+            if (num <= 156 || num >= 176)
             {
-                IUnknown_Release((void*)(*(int*)((nint)t + num)));
-                *(int*)((nint)t + num) = 0;
+                ReleaseSlot((void*)((nint)t + num));
             }
+        }
+    }
+
+    /// <summary>
+    /// Releases the Direct3D object in a 4-byte slot, if there is one, and zeroes the slot.
+    /// </summary>
+    internal static unsafe void ReleaseSlot(void* slot) {
+        if (*(int*)slot != 0)
+        {
+            IUnknown_Release((void*)(*(int*)slot));
+            *(int*)slot = 0;
         }
     }
 
@@ -233,11 +243,7 @@ internal partial class Module1
     internal static unsafe void ux(ModelClass* t) {
         for (int num = 4; num >= 0; num -= 4)
         {
-            if (*(int*)((nint)t + num) != 0)
-            {
-                IUnknown_Release((void*)(*(int*)((nint)t + num)));
-                *(int*)((nint)t + num) = 0;
-            }
+            ReleaseSlot((void*)((nint)t + num));
         }
         if (*(int*)((nint)t + 24) != 0)
         {
@@ -284,11 +290,7 @@ internal partial class Module1
     internal static unsafe void qr(DepthShaderClass* t) {
         for (int num = 12; num >= 0; num -= 4)
         {
-            if (*(int*)((nint)t + num) != 0)
-            {
-                IUnknown_Release((void*)(*(int*)((nint)t + num)));
-                *(int*)((nint)t + num) = 0;
-            }
+            ReleaseSlot((void*)((nint)t + num));
         }
     }
 }
