@@ -7,14 +7,7 @@ internal static unsafe class Native
 {
     internal static sbyte* CString(string text)
     {
-        byte[] bytes = Encoding.UTF8.GetBytes(text);
-        sbyte* ptr = (sbyte*)Module1.@new((uint)bytes.Length + 1u);
-        for (int i = 0; i < bytes.Length; i++)
-        {
-            ptr[i] = (sbyte)bytes[i];
-        }
-        ptr[bytes.Length] = 0;
-        return ptr;
+        return (sbyte*)Module1.NewCopy(Encoding.UTF8.GetBytes(text + "\0"));
     }
 
     internal static std.am* String(string text)
@@ -29,11 +22,6 @@ internal static unsafe class Native
 
     internal static T* Zeroed<T>(uint size) where T : unmanaged
     {
-        byte* ptr = (byte*)Module1.@new(size);
-        for (uint i = 0; i < size; i++)
-        {
-            ptr[i] = 0;
-        }
-        return (T*)ptr;
+        return (T*)Module1.NewCopy(new byte[size]);
     }
 }

@@ -11,13 +11,7 @@ public unsafe class RenderTests
 
     private static char* WideString(string text)
     {
-        char* ptr = (char*)Module1.@new((uint)(text.Length * 2 + 2));
-        for (int i = 0; i < text.Length; i++)
-        {
-            ptr[i] = text[i];
-        }
-        ptr[text.Length] = '\0';
-        return ptr;
+        return (char*)Module1.NewCopy(Encoding.Unicode.GetBytes(text + "\0"));
     }
 
     private static ushort RegisterClass(string name)
