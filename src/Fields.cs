@@ -2,7 +2,7 @@ internal partial class Module1
 {
     internal static int jx;
 
-    internal static unsafe SystemClass* mo;
+    internal static unsafe SystemClass* applicationHandle;
 
     internal static bool oe;
 

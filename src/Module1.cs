@@ -1071,7 +1071,7 @@ internal partial class Module1
         {
             if (ptr != null)
             {
-                ptr2 = (StopWatchWin*)ph(ptr);
+                ptr2 = (StopWatchWin*)StopWatchConstruct(ptr);
                 flag = true;
             }
             else
@@ -1082,7 +1082,7 @@ internal partial class Module1
         }
         finally
         {
-            // Memory is released only when the ph call throws. On both normal paths the flag is
+            // Memory is released only when the StopWatchConstruct call throws. On both normal paths the flag is
             // already true.
             if (!flag)
             {
@@ -1117,8 +1117,8 @@ internal partial class Module1
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool D3DRestart(D3DClass* t) {
-        ps();
-        pq();
+        ShutDownKernels();
+        ResetDevice();
         return true;
     }
 
@@ -1155,18 +1155,18 @@ internal partial class Module1
     }
 
     internal static unsafe void DepthShaderShutdown(DepthShaderClass* t) {
-        qr(t);
+        DepthShaderShutdownShader(t);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool DepthShaderRender(DepthShaderClass* t, ID3D11DeviceContext* deviceContext, int indexCount, D3DXMATRIX worldMatrix, D3DXMATRIX viewMatrix, D3DXMATRIX projectionMatrix) {
         // Nothing is drawn unless the shader parameters were set, so a failed parameter update
         // never renders with stale matrices.
-        if (!qu(t, deviceContext, worldMatrix, viewMatrix, projectionMatrix))
+        if (!DepthShaderSetParameters(t, deviceContext, worldMatrix, viewMatrix, projectionMatrix))
         {
             return false;
         }
-        qv(t, deviceContext, indexCount);
+        DepthShaderRenderShader(t, deviceContext, indexCount);
         return true;
     }
 
@@ -1432,7 +1432,7 @@ internal partial class Module1
         uint num2 = (uint)(*(int*)((nint)t + 8));
         if (num2 != 0)
         {
-            ux((ModelClass*)num2);
+            ModelShutdown((ModelClass*)num2);
             ModelClass* value2 = (ModelClass*)(*(int*)((nint)t + 8));
             if (value2 != null)
             {
@@ -1451,7 +1451,7 @@ internal partial class Module1
         uint num4 = (uint)(*(int*)t);
         if (num4 != 0)
         {
-            px((D3DClass*)num4);
+            D3DShutdown((D3DClass*)num4);
             D3DClass* value3 = (D3DClass*)(*(int*)t);
             if (value3 != null)
             {
@@ -1466,7 +1466,7 @@ internal partial class Module1
     internal static unsafe bool GraphicsRender(GraphicsClass* t, VisualViewerClass* viewer, uint mode) {
         int result;
         // D3DClass sits at offset 0. The viewer is passed on with a ViewerClass* cast.
-        if (qc((D3DClass*)(*(int*)t), (ViewerClass*)viewer, mode))
+        if (D3DRender((D3DClass*)(*(int*)t), (ViewerClass*)viewer, mode))
         {
             result = 1;
         }
@@ -1919,12 +1919,12 @@ internal partial class Module1
 
     [return: MarshalAs(UnmanagedType.U1)]
     internal static unsafe bool ModelInitialize(ModelClass* t, ID3D11Device* device, sbyte* textureName) {
-        if (!vb(t, textureName))
+        if (!ModelLoad(t, textureName))
         {
             return false;
         }
         int result;
-        if (va(t, device))
+        if (ModelInitializeBuffers(t, device))
         {
             result = 1;
         }
@@ -1936,7 +1936,7 @@ internal partial class Module1
     }
 
     internal static unsafe void ModelRender(ModelClass* t, ID3D11DeviceContext* deviceContext) {
-        ve(t, deviceContext);
+        ModelRenderBuffers(t, deviceContext);
     }
 
     internal static unsafe int ModelGetIndexCount(ModelClass* t) {
@@ -2093,7 +2093,7 @@ internal partial class Module1
         }
         UnregisterClassW((char*)(*(int*)t), (HINSTANCE__*)(*(int*)((nint)t + 4)));
         *(int*)((nint)t + 4) = 0;
-        mo = null;
+        applicationHandle = null;
     }
 
     [return: MarshalAs(UnmanagedType.U1)]
@@ -2126,8 +2126,8 @@ internal partial class Module1
             DestroyWindow(hwnd);
             return 0;
         }
-        // All other messages go to the handler object held in mo.
-        return wf(mo, hwnd, umessage, wparam, lparam);
+        // All other messages go to the handler object held in applicationHandle.
+        return SystemMessageHandler(applicationHandle, hwnd, umessage, wparam, lparam);
     }
 
     [return: MarshalAs(UnmanagedType.U1)]

@@ -40,7 +40,7 @@ internal partial class Module1
             Console.Error.WriteLine("The viewer's graphics could not be made.");
             return 1;
         }
-        mo = system;
+        applicationHandle = system;
         char* name = (char*)NewCopy(Encoding.Unicode.GetBytes("Viewer\0"));
         *(int*)system = (int)name;
         *(int*)((nint)system + 4) = 0;

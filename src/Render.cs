@@ -81,7 +81,7 @@ internal partial class Module1
     /// The application's message handler: keys, the left button, drags with it held and the wheel go
     /// to the input state at +16; everything else to the default procedure.
     /// </summary>
-    internal static unsafe int wf(SystemClass* t, HWND__* hwnd, uint umsg, uint wparam, int lparam) {
+    internal static unsafe int SystemMessageHandler(SystemClass* t, HWND__* hwnd, uint umsg, uint wparam, int lparam) {
         switch (umsg)
         {
         // WM_KEYDOWN and WM_KEYUP carry the key code in wParam.
@@ -115,7 +115,7 @@ internal partial class Module1
     /// resource (+172) with mode as the copy kind, then the swap chain (+136) presents it.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool qc(D3DClass* t, ViewerClass* viewer, uint mode) {
+    internal static unsafe bool D3DRender(D3DClass* t, ViewerClass* viewer, uint mode) {
         if (t == null || viewer == null || *(int*)((nint)t + 136) == 0 || *(int*)((nint)t + 172) == 0)
         {
             return false;
@@ -138,7 +138,7 @@ internal partial class Module1
     /// Unregisters the back buffer's CUDA resource, then releases and zeroes the Direct3D objects in
     /// the slots D3DConstruct zeroes, the swap chain at +136 last.
     /// </summary>
-    internal static unsafe void px(D3DClass* t) {
+    internal static unsafe void D3DShutdown(D3DClass* t) {
         if (*(int*)((nint)t + 172) != 0)
         {
             cudaGraphicsUnregisterResource((cudaGraphicsResource*)(*(int*)((nint)t + 172)));
@@ -164,11 +164,11 @@ internal partial class Module1
         }
     }
 
-    internal static void ps() {
+    internal static void ShutDownKernels() {
         kernelShutDown();
     }
 
-    internal static void pq() {
+    internal static void ResetDevice() {
         cudaDeviceReset();
     }
 
@@ -177,7 +177,7 @@ internal partial class Module1
     /// +24, the vertex count at +16 and the index count (one index a vertex) at +20.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool vb(ModelClass* t, sbyte* filename) {
+    internal static unsafe bool ModelLoad(ModelClass* t, sbyte* filename) {
         float[] array;
         try
         {
@@ -206,7 +206,7 @@ internal partial class Module1
     /// 0, 1, 2, ... on the device.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool va(ModelClass* t, ID3D11Device* device) {
+    internal static unsafe bool ModelInitializeBuffers(ModelClass* t, ID3D11Device* device) {
         int num = *(int*)((nint)t + 20);
         // D3D11_BUFFER_DESC: byte width, usage (0, default), bind flags (1 vertex, 2 index), CPU access.
         D3D11_BUFFER_DESC desc = default(D3D11_BUFFER_DESC);
@@ -231,7 +231,7 @@ internal partial class Module1
         return result >= 0;
     }
 
-    internal static unsafe void ve(ModelClass* t, ID3D11DeviceContext* deviceContext) {
+    internal static unsafe void ModelRenderBuffers(ModelClass* t, ID3D11DeviceContext* deviceContext) {
         uint stride = 12u;
         uint offset = 0u;
         ID3D11DeviceContext_IASetVertexBuffers(deviceContext, 0u, 1u, (ID3D11Buffer**)t, &stride, &offset);
@@ -240,7 +240,7 @@ internal partial class Module1
         ID3D11DeviceContext_IASetPrimitiveTopology(deviceContext, 4u);
     }
 
-    internal static unsafe void ux(ModelClass* t) {
+    internal static unsafe void ModelShutdown(ModelClass* t) {
         for (int num = 4; num >= 0; num -= 4)
         {
             ReleaseSlot((void*)((nint)t + num));
@@ -257,7 +257,7 @@ internal partial class Module1
     /// it to the vertex shader. False when the buffer cannot be mapped.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool qu(DepthShaderClass* t, ID3D11DeviceContext* deviceContext, D3DXMATRIX worldMatrix, D3DXMATRIX viewMatrix, D3DXMATRIX projectionMatrix) {
+    internal static unsafe bool DepthShaderSetParameters(DepthShaderClass* t, ID3D11DeviceContext* deviceContext, D3DXMATRIX worldMatrix, D3DXMATRIX viewMatrix, D3DXMATRIX projectionMatrix) {
         D3DXMatrixTranspose(&worldMatrix, &worldMatrix);
         D3DXMatrixTranspose(&viewMatrix, &viewMatrix);
         D3DXMatrixTranspose(&projectionMatrix, &projectionMatrix);
@@ -280,14 +280,14 @@ internal partial class Module1
     /// <summary>
     /// Binds the input layout (+8), the vertex shader (+0) and the pixel shader (+4), then draws.
     /// </summary>
-    internal static unsafe void qv(DepthShaderClass* t, ID3D11DeviceContext* deviceContext, int indexCount) {
+    internal static unsafe void DepthShaderRenderShader(DepthShaderClass* t, ID3D11DeviceContext* deviceContext, int indexCount) {
         ID3D11DeviceContext_IASetInputLayout(deviceContext, (ID3D11InputLayout*)(*(int*)((nint)t + 8)));
         ID3D11DeviceContext_VSSetShader(deviceContext, (ID3D11VertexShader*)(*(int*)t), null, 0u);
         ID3D11DeviceContext_PSSetShader(deviceContext, (ID3D11PixelShader*)(*(int*)((nint)t + 4)), null, 0u);
         ID3D11DeviceContext_DrawIndexed(deviceContext, (uint)indexCount, 0u, 0);
     }
 
-    internal static unsafe void qr(DepthShaderClass* t) {
+    internal static unsafe void DepthShaderShutdownShader(DepthShaderClass* t) {
         for (int num = 12; num >= 0; num -= 4)
         {
             ReleaseSlot((void*)((nint)t + num));

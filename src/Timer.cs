@@ -6,7 +6,7 @@ internal partial class Module1
     /// StopWatchWin constructor: counters, times, flag and count zeroed; the divisor at +40 is the
     /// performance counter's ticks per millisecond, so times come out in milliseconds.
     /// </summary>
-    internal static unsafe StopWatchWin* ph(StopWatchWin* t) {
+    internal static unsafe StopWatchWin* StopWatchConstruct(StopWatchWin* t) {
         *(long*)((nint)t + 8) = 0L;
         *(long*)((nint)t + 16) = 0L;
         *(float*)((nint)t + 24) = 0f;

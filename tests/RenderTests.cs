@@ -85,7 +85,7 @@ public unsafe class RenderTests
         SystemClass* system = Module1.SystemConstruct((SystemClass*)Module1.@new(28u));
         InputClass* input = Native.Zeroed<InputClass>(292u);
         *(int*)((nint)system + 16) = (int)input;
-        Module1.mo = system;
+        Module1.applicationHandle = system;
 
         Module1.WndProc(hwnd, 256u, 65u, 0);
         Assert.True(Module1.InputIsKeyDown(input, 65u));
@@ -111,7 +111,7 @@ public unsafe class RenderTests
         tagMSG* msg = Native.Zeroed<tagMSG>(28u);
         Assert.Equal(1, Module1.PeekMessageW(msg, null, 0u, 0u, 1u));
         Assert.Equal(18, *(int*)((nint)msg + 4));
-        Module1.mo = null;
+        Module1.applicationHandle = null;
     }
 
     [Fact]
@@ -251,12 +251,12 @@ public unsafe class RenderTests
         Assert.NotEqual(0, RegisterClass("ViewerShutdown"));
         *(int*)((nint)system + 16) = (int)Native.Zeroed<InputClass>(292u);
         *(int*)((nint)system + 20) = (int)graphics;
-        Module1.mo = system;
+        Module1.applicationHandle = system;
 
         Module1.SystemShutdown(system);
         Assert.Equal(0, *(int*)((nint)system + 16));
         Assert.Equal(0, *(int*)((nint)system + 20));
-        Assert.True(Module1.mo == null);
+        Assert.True(Module1.applicationHandle == null);
         Assert.Equal(1, *(int*)(backBuffer + 4));
         Module1.SystemShutdown(system);
         Assert.Equal(1, *(int*)(backBuffer + 4));
