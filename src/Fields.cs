@@ -1,6 +1,6 @@
 internal partial class Module1
 {
-    internal static int jx;
+    internal static int fileBufInitialState;
 
     internal static unsafe SystemClass* applicationHandle;
 

@@ -1264,7 +1264,7 @@ internal partial class Module1
     /// Only a facet that really converts is kept, and then the buffer pointers are reset.
     /// </summary>
     internal static unsafe void FileBufInitCodecvt(std.ch* t, std.locale* _Loc) {
-        std.ao* ptr = sf(_Loc);
+        std.ao* ptr = UseCodecvt(_Loc);
         if (CodecvtAlwaysNoconv((std.codecvt_base*)ptr))
         {
             *(int*)((nint)t + 68) = 0;
@@ -1282,7 +1282,7 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// Returns null when no file is open, when the flush step (rt) fails, or when fclose fails. The
+    /// Returns null when no file is open, when the flush step (FileBufEndWrite) fails, or when fclose fails. The
     /// buffer state is reset in every case, so the object ends up closed even on failure.
     /// </summary>
     internal static unsafe std.ch* FileBufClose(std.ch* t) {
@@ -1293,7 +1293,7 @@ internal partial class Module1
         }
         else
         {
-            if (!rt(t))
+            if (!FileBufEndWrite(t))
             {
                 result = null;
             }
@@ -1306,7 +1306,7 @@ internal partial class Module1
         *(sbyte*)((nint)t + 73) = 0;
         StreamBufInit((std.ap*)t);
         *(int*)((nint)t + 84) = 0;
-        *(int*)((nint)t + 76) = jx;
+        *(int*)((nint)t + 76) = fileBufInitialState;
         *(int*)((nint)t + 68) = 0;
         return result;
     }
@@ -1329,7 +1329,7 @@ internal partial class Module1
             StreamBufInit((std.ap*)t, ptr, (sbyte**)_File, (int*)ptr2, ptr, (sbyte**)_File, (int*)ptr2);
         }
         *(int*)((nint)t + 84) = (int)_File;
-        *(int*)((nint)t + 76) = jx;
+        *(int*)((nint)t + 76) = fileBufInitialState;
         *(int*)((nint)t + 68) = 0;
     }
 
@@ -1944,11 +1944,11 @@ internal partial class Module1
     }
 
     /// <summary>
-    /// The ios subobject sits at +88 and is destroyed after vi has run on it.
+    /// The ios subobject sits at +88 and is destroyed after StringStreamDestroy has run on it.
     /// </summary>
     internal static unsafe void StringStreamDestroyBase(std.dc* t) {
         std.dc* t2 = (std.dc*)((nint)t + 88);
-        vi(t2);
+        StringStreamDestroy(t2);
         IosDestroy((std.aq*)t2);
     }
 
@@ -2649,7 +2649,7 @@ internal partial class Module1
     }
 
     internal static unsafe void* FacetNodeDelete(std._Fac_node* t, uint flags) {
-        zp(t);
+        FacetNodeDestroy(t);
         // Bit 0 of flags decides whether the node's memory is also freed after it is destroyed.
         if ((flags & 1u) != 0u)
         {

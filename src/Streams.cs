@@ -12,7 +12,7 @@ internal partial class Module1
     /// otherwise the converter's unshift sequence is written to the file and +73 cleared.
     /// </summary>
     [return: MarshalAs(UnmanagedType.U1)]
-    internal static unsafe bool rt(std.ch* t) {
+    internal static unsafe bool FileBufEndWrite(std.ch* t) {
         if (*(int*)((nint)t + 68) == 0 || *(sbyte*)((nint)t + 73) == 0)
         {
             return true;
@@ -32,7 +32,7 @@ internal partial class Module1
         return true;
     }
 
-    internal static unsafe std.ao* sf(std.locale* _Loc) {
+    internal static unsafe std.ao* UseCodecvt(std.locale* _Loc) {
         LockitLock(0);
         try
         {
@@ -55,13 +55,13 @@ internal partial class Module1
     /// The stringstream destructor, given its ios part at +88: the string buffer at +12 of the
     /// stream is tidied and destroyed.
     /// </summary>
-    internal static unsafe void vi(std.dc* t) {
+    internal static unsafe void StringStreamDestroy(std.dc* t) {
         std.dd* ptr = (std.dd*)((nint)t - 76);
         StringBufTidy(ptr);
         StreamBufDestroy((std.ap*)ptr);
     }
 
-    internal static unsafe void zp(std._Fac_node* t) {
+    internal static unsafe void FacetNodeDestroy(std._Fac_node* t) {
         std.locale.facet* ptr = FacetDecref((std.locale.facet*)(*(int*)((nint)t + 4)));
         if (ptr != null)
         {
