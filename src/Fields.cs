@@ -16,11 +16,11 @@ internal partial class Module1
 
     internal static unsafe std._Fac_node* oq;
 
-    internal static uint os;
+    internal static uint __exit_list_size;
 
-    internal static unsafe void* ot;
+    internal static unsafe void* __onexitbegin_m;
 
-    internal static unsafe void* ou;
+    internal static unsafe void* __onexitend_m;
 
     internal static __enative_startup_state __native_startup_state;
 

@@ -2712,19 +2712,19 @@ internal partial class Module1
     [DebuggerStepThrough]
     internal static unsafe void SetLockObject(object value) {
         lockHandle = null;
-        zx(value);
+        AllocLockHandle(value);
     }
 
     [SecuritySafeCritical]
     [DebuggerStepThrough]
     [return: MarshalAs(UnmanagedType.U1)]
     internal static bool LockObjectExists() {
-        return zy() != null;
+        return GetLockObject() != null;
     }
 
     /// <summary>
     /// The lock is reference-counted. The first reference creates the lock object and resets the
-    /// count. When RemoveLockReference takes the count back to 0, zz runs.
+    /// count. When RemoveLockReference takes the count back to 0, FreeLockHandle runs.
     /// </summary>
     [SecurityCritical]
     [DebuggerStepThrough]
@@ -2743,20 +2743,20 @@ internal partial class Module1
         lockCount--;
         if (lockCount == 0)
         {
-            zz();
+            FreeLockHandle();
         }
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static void EnterLock() {
-        Monitor.Enter(zy());
+        Monitor.Enter(GetLockObject());
     }
 
     [SecurityCritical]
     [DebuggerStepThrough]
     internal static void ExitLock() {
-        Monitor.Exit(zy());
+        Monitor.Exit(GetLockObject());
     }
 
     [SecurityCritical]
@@ -2881,9 +2881,9 @@ internal partial class Module1
         {
             // 128 bytes hold 32 four-byte entries. Begin equals end, so the list starts empty.
             IntPtr intPtr = Marshal.AllocHGlobal(128);
-            ot = (void*)EncodePointer(intPtr.ToPointer());
-            ou = ot;
-            os = 32u;
+            __onexitbegin_m = (void*)EncodePointer(intPtr.ToPointer());
+            __onexitend_m = __onexitbegin_m;
+            __exit_list_size = 32u;
             result = 1;
         }
         return result;

@@ -86,18 +86,18 @@ internal partial class Module1
     }
 
     [SecurityCritical]
-    internal static unsafe void zx(object value) {
+    internal static unsafe void AllocLockHandle(object value) {
         lockHandle = GCHandle.ToIntPtr(GCHandle.Alloc(value)).ToPointer();
     }
 
     [SecurityCritical]
-    internal static object zy() {
+    internal static object GetLockObject() {
         ValueType handle = GetLockObjectHandle();
         return (handle != null) ? ((GCHandle)handle).Target : null;
     }
 
     [SecurityCritical]
-    internal static unsafe void zz() {
+    internal static unsafe void FreeLockHandle() {
         GCHandle.FromIntPtr(new IntPtr(lockHandle)).Free();
         lockHandle = null;
     }
@@ -105,9 +105,9 @@ internal partial class Module1
     [SecurityCritical]
     internal static unsafe int _atexit_m(delegate*<void> func) {
         delegate*<void> encoded = (delegate*<void>)EncodePointer((void*)func);
-        fixed (uint* size = &os)
-        fixed (void** end = &ou)
-        fixed (void** begin = &ot)
+        fixed (uint* size = &__exit_list_size)
+        fixed (void** end = &__onexitend_m)
+        fixed (void** begin = &__onexitbegin_m)
         {
             return _atexit_helper(encoded, size, end, begin);
         }
@@ -126,12 +126,12 @@ internal partial class Module1
 
     [SecurityCritical]
     internal static unsafe void _exit_callback() {
-        if (ot != null)
+        if (__onexitbegin_m != null)
         {
-            RunExitList(ot, ou);
-            ot = null;
-            ou = null;
-            os = 0u;
+            RunExitList(__onexitbegin_m, __onexitend_m);
+            __onexitbegin_m = null;
+            __onexitend_m = null;
+            __exit_list_size = 0u;
             TerminateLock();
         }
     }

@@ -26,7 +26,7 @@ public unsafe class RuntimeTests
         Assert.Equal(b.Progress.State.Finished, Module1.perProcessState);
         Assert.Equal(b.Progress.State.Finished, Module1.perAppDomainState);
         Assert.Equal(1, Module1.initialized);
-        Assert.True(Module1.ot != null && Module1.__onexitbegin_app_domain != null);
+        Assert.True(Module1.__onexitbegin_m != null && Module1.__onexitbegin_app_domain != null);
         Assert.True(Module1.LockObjectExists());
         Assert.Contains(b.ModuleUninitializer._ModuleUninitializer.ToArray(), h => ((EventHandler)h).Method.Name == "DomainUnload");
         Module1.DomainUnload(null, EventArgs.Empty);
@@ -90,7 +90,7 @@ public unsafe class RuntimeTests
         {
             Assert.Equal(0, Module1._atexit_m(&Second));
         }
-        Assert.Equal(64u, Module1.os);
+        Assert.Equal(64u, Module1.__exit_list_size);
         Module1._exit_callback();
         Assert.Equal(Enumerable.Repeat("second", 32).Concat(new[] { "first" }), calls);
 
@@ -109,11 +109,11 @@ public unsafe class RuntimeTests
         // A full list whose larger growth (capacity * 4 + 2048 bytes) overflows an int.
         const uint capacity = 0x1FFFFE00u;
         Assert.Equal(1, Module1._initatexit_m());
-        Module1.ou = Module1.EncodePointer((void*)((nint)Module1.DecodePointer(Module1.ot) + capacity * 4));
-        Module1.os = capacity;
+        Module1.__onexitend_m = Module1.EncodePointer((void*)((nint)Module1.DecodePointer(Module1.__onexitbegin_m) + capacity * 4));
+        Module1.__exit_list_size = capacity;
         Assert.Equal(0, Module1._atexit_m(&First));
-        Assert.Equal(capacity + 2, Module1.os);
-        Module1.ou = Module1.ot;
+        Assert.Equal(capacity + 2, Module1.__exit_list_size);
+        Module1.__onexitend_m = Module1.__onexitbegin_m;
         Module1._exit_callback();
     }
 
