@@ -1,5 +1,3 @@
-using System.Runtime.InteropServices;
-
 internal partial class Module1
 {
     /// <summary>
